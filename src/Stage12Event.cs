@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Stage12Event : MonoBehaviour {
+
+	public GameObject eventTarget;
+
+	// Use this for initialization
+	void Start () {
+		eventTarget = GameObject.FindGameObjectWithTag("EventTarget");
+	}
+
+	void OnTriggerStay(Collider other)
+	{
+		// Anything in the trigger drops the event target to ground level, y = 0.
+		eventTarget.transform.position = new Vector3(eventTarget.transform.position.x,0,eventTarget.transform.position.z);
+	}
+
+
+}
