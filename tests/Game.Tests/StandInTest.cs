@@ -1,0 +1,30 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The stand-in's scene is shared, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty stand-in, its own save folder and English, and reads what it prints.</summary>
+public abstract class StandInTest : IDisposable {
+	protected readonly StringWriter output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+	readonly string dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid());
+
+	protected StandInTest() {
+		StandIn.Reset();
+		Application.persistentDataPath = dataPath;
+		CultureInfo.CurrentUICulture = CultureInfo.GetCultureInfo("en-US");
+		Console.SetOut(output);
+	}
+
+	protected static DataManager Data { get { return Singleton<DataManager>.Instance; } }
+	protected string SaveFile { get { return Path.Combine(dataPath, "playerInfo.dat"); } }
+
+	public void Dispose() {
+		Console.SetOut(console);
+		if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+	}
+}
