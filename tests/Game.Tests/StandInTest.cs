@@ -20,6 +20,11 @@ public abstract class StandInTest : IDisposable {
 		Console.SetOut(output);
 	}
 
+	/// <summary>Loads a level through the example's scene builder, as the program does.</summary>
+	protected static void Load(string level) { Scenes.Load(level); }
+	protected static void Run(float seconds) { StandIn.Run(seconds); }
+	protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+
 	protected static DataManager Data { get { return Singleton<DataManager>.Instance; } }
 	protected string SaveFile { get { return Path.Combine(dataPath, "playerInfo.dat"); } }
 
