@@ -256,6 +256,8 @@ public class DataManager : Singleton<DataManager> {
 		Environment.SetEnvironmentVariable("MONO_REFLECTION_SERIALIZER", "yes");
         // Render at native eye-texture resolution, neither upscaled nor downscaled.
         VRSettings.renderScale = 1.0f;
+
+        Load();
     }
 
 

@@ -26,7 +26,7 @@ public abstract class StandInTest : IDisposable {
 	protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
 	protected static DataManager Data { get { return Singleton<DataManager>.Instance; } }
-	protected string SaveFile { get { return Path.Combine(dataPath, "playerInfo.dat"); } }
+	protected string SaveFile { get { return Path.Combine(Application.persistentDataPath, "playerInfo.dat"); } }
 
 	public void Dispose() {
 		Console.SetOut(console);
