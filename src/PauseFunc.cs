@@ -38,6 +38,9 @@ public class PauseFunc : MonoBehaviour {
 		pauseScreen = GameObject.FindGameObjectWithTag("Pause"); 
 		player = GameObject.FindGameObjectWithTag("Player");
 		cameraComponent = cameraObject.GetComponent<Camera>();
+		lightText = btn2.GetComponentInChildren<Text>();
+		lightControlText = btn3.GetComponentInChildren<Text>();
+		playerMove = player.GetComponent<PlayerMove>();
 	}
 	
 	// Update is called once per frame
@@ -137,6 +140,7 @@ public class PauseFunc : MonoBehaviour {
 			Singleton<DataManager>.Instance.lightMax = 0;
 			lightText.text = "Light : 50%";
 		}
+		playerMove.changeLightMax();
 	}
 	
 	public void OnClickLightControlBtn(){
@@ -148,5 +152,6 @@ public class PauseFunc : MonoBehaviour {
 			Singleton<DataManager>.Instance.lightControl = 0;
 			lightControlText.text = "Light Control : Direct";
 		}
+		playerMove.changeLightControl();
 	}
 }

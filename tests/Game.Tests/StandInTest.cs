@@ -23,6 +23,7 @@ public abstract class StandInTest : IDisposable {
 	/// <summary>Loads a level through the example's scene builder, as the program does.</summary>
 	protected static void Load(string level) { Scenes.Load(level); }
 	protected static void Run(float seconds) { StandIn.Run(seconds); }
+	protected static void Click(string name, string method) { GameObject.Find(name).SendMessage(method); }
 	protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
 	protected static DataManager Data { get { return Singleton<DataManager>.Instance; } }
