@@ -38,7 +38,9 @@ public class EventTarget : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		
+		HitPositionChangeChk();
+		Move();
+		Animating();
 	}
 
 
