@@ -151,6 +151,7 @@ public static class Scenes {
 		GameObject enemy = Make("Enemy", 4, 0, 18);
 		enemy.tag = "Enemy";
 		Box(enemy, 1, 2, 1, true).center = new Vector3(0, 1, 0);
+		enemy.AddComponent<EnemyController>();
 
 		GameObject door = Make("Door", 0, 1.5f, 12);
 		door.layer = LayerMask.NameToLayer("Door");
