@@ -99,6 +99,19 @@ public class StageButtonController : MonoBehaviour {
 
 	void Update () {
 
+		// The gaze picks a cleared stage's button; Fire1 released on it starts that stage.
+		RaycastHit hitObject;
+		int stageNo;
+		if (Physics.Raycast(new Ray(Camera.main.transform.position, Camera.main.transform.forward), out hitObject)
+			&& int.TryParse(hitObject.collider.name, out stageNo) && stageNo <= clearStage) {
+			selectStage = stageNo;
+			hitObject.collider.transform.FindChild("disableBg").GetComponent<Image>().enabled = false;
+			if (Input.GetButtonUp("Fire1")) {
+				Singleton<DataManager>.Instance.nowStage = selectStage;
+				Application.LoadLevel((string)Singleton<DataManager>.Instance.stageList[selectStage]);
+			}
+		}
+
 		// When the selection changes, the previously selected button is dimmed again. Index 0
 		// means none, so the button list is used 1-based here.
 		if (selectStage != beforeSelectStage) {

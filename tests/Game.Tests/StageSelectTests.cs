@@ -19,3 +19,35 @@ public class StageSelectTests : StandInTest {
 		Assert.False(GameObject.Find("4").transform.FindChild("disableBg").GetComponent<Image>().enabled);
 	}
 }
+
+public class StageSelectGazeTests : StandInTest {
+	static Image Dim(string button) { return GameObject.Find(button).transform.FindChild("disableBg").GetComponent<Image>(); }
+	static void Gaze(string button) {
+		Transform eye = Camera.main.transform;
+		eye.rotation = Quaternion.LookRotation(GameObject.Find(button).transform.position - eye.position);
+		StandIn.Run(0.1f);
+	}
+
+	// Job 13: the gaze picks a cleared stage and Fire1 starts it; an uncleared one is not picked.
+	[Fact]
+	public void GazeSelectsAClearedStageAndFire1StartsIt() {
+		Application.genuine = true;
+		File.WriteAllText(SaveFile, "{\"clearStage\":3,\"nowStage\":1,\"beforeStage\":1}");
+		Load("Stage");
+		Run(0.1f);
+		Gaze("5");
+		Assert.Equal(1, Find<StageButtonController>("Ring").selectStage);
+		Assert.True(Dim("5").enabled);
+		Gaze("2");
+		Assert.False(Dim("2").enabled);
+		Gaze("3");
+		Assert.False(Dim("3").enabled);
+		Assert.True(Dim("2").enabled);
+		Input.SetButton("Fire1", true);
+		Run(0.1f);
+		Input.SetButton("Fire1", false);
+		Run(0.1f);
+		Assert.Equal(3, Data.nowStage);
+		Assert.Equal("Stage_3", Application.loadedLevelName);
+	}
+}
