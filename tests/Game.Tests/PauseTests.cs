@@ -21,4 +21,78 @@ public class PauseTests : StandInTest {
 		Assert.Equal("Light Control : Reverse", Find<Text>("LightControlLabel").text);
 		Assert.Contains("\"lightControl\":1", File.ReadAllText(SaveFile));
 	}
+
+	static bool Shown(string name) { return GameObject.Find(name) != null; }
+
+	// Job 11: pause and resume (time back 0.2 s later), the back key toggles, a focus change pauses,
+	// Restart loads the stage again and Stage the stage select.
+	[Fact]
+	public void TouchMenuPausesResumesAndLeaves() {
+		Data.nowStage = 2;
+		Load("Stage_2");
+		Run(0.1f);
+		StandIn.Broadcast("OnApplicationFocus", false);
+		Assert.True(Shown("PauseScreen") && Time.timeScale == 0);
+		Click("TouchPause", "OnClickResumeBtn");
+		Run(0.1f);
+		Assert.False(Shown("PauseScreen"));
+		Assert.Equal(0f, Time.timeScale);
+		Run(0.15f);
+		Assert.Equal(1f, Time.timeScale);
+		Input.SetButton("Escape", true); Run(0.1f);
+		Input.SetButton("Escape", false); Run(0.1f);
+		Assert.True(Shown("PauseScreen"));
+		Input.SetButton("Escape", true); Run(0.1f);
+		Input.SetButton("Escape", false); Run(0.1f);
+		Assert.False(Shown("PauseScreen"));
+		Click("TouchPause", "OnClickRestartBtn");
+		Run(0.1f);
+		Assert.Contains("[level] Stage_2", output.ToString());
+		Assert.Equal(1f, Time.timeScale);
+		Click("TouchPause", "OnClickStageBtn");
+		Run(0.1f);
+		Assert.Equal("Stage", Application.loadedLevelName);
+	}
+
+	void PauseAndGaze(string button) {
+		Data.nowStage = 2;
+		Load("Stage_2");
+		Run(0.1f);
+		Click("TouchPause", "OnClickResumeBtn");
+		Run(0.3f);
+		Input.SetButton("Escape", true); Run(0.1f);
+		Input.SetButton("Escape", false); Run(0.1f);
+		Transform eye = Camera.main.transform;
+		eye.rotation = Quaternion.LookRotation(GameObject.Find(button).transform.position - eye.position);
+	}
+
+	// Job 10: Escape released pauses; gazing at ResumeBtn fills the ring and resumes.
+	[Fact]
+	public void GazeAtResumeFillsTheRingAndResumes() {
+		PauseAndGaze("ResumeBtn");
+		Assert.True(Shown("VRPauseScreen"));
+		Assert.Equal(0f, Time.timeScale);
+		Run(1);
+		Assert.InRange(Find<Image>("Loading").fillAmount, 0.4f, 0.7f);
+		Assert.False(Find<Image>("ResumeDisable").enabled);
+		Run(1);
+		Assert.False(Shown("VRPauseScreen"));
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void LookingAwayEmptiesTheRingAndFire1AtExitLeaves() {
+		PauseAndGaze("ResumeBtn");
+		Image loading = Find<Image>("Loading"), resumeDisable = Find<Image>("ResumeDisable");
+		Run(0.5f);
+		Camera.main.transform.rotation = Quaternion.identity;
+		Run(0.1f);
+		Assert.Equal(0f, loading.fillAmount);
+		Assert.True(resumeDisable.enabled);
+		Transform eye = Camera.main.transform;
+		eye.rotation = Quaternion.LookRotation(GameObject.Find("ExitBtn").transform.position - eye.position);
+		Input.SetButton("Fire1", true); Run(0.1f);
+		Input.SetButton("Fire1", false); Run(0.1f);
+		Assert.Contains("[level] Scene_Menu", output.ToString());
+	}
 }

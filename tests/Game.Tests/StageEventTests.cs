@@ -19,3 +19,31 @@ public class StageEventTests : StandInTest {
 		Assert.Equal(new Vector3(4, 3, 14), target.position);
 	}
 }
+
+public class StageTriggerTests : StandInTest {
+	// Job 16: entering stage 1's trigger flickers the lamp and resets progress to stage 1; stage 12's
+	// trigger drops the event target to the ground; stage 19 shows tutorial step 3.
+	[Fact]
+	public void StageEventsFlickerDropAndTeach() {
+		Data.nowStage = 1; Data.clearStage = 5; Data.beforeStage = 4;
+		Load("Stage_1");
+		Run(4);
+		Assert.Equal(new[] { 1, 1 }, new[] { Data.clearStage, Data.beforeStage });
+		Light lamp = Find<Light>("PlayerLight");
+		GameObject.Find("Player").transform.position = new Vector3(0, 0, 3);
+		float[] seen = new[] { 0.15f, 0.1f, 0.15f, 0.25f, 0.25f }.Select(t => { Run(t); return lamp.intensity; }).ToArray();
+		Assert.Equal(new[] { 4f, 1f, 3f, 0f, 5f }, seen);
+		Run(0.3f);
+		Assert.Null(GameObject.Find("Stage1Event"));
+
+		Load("Stage_12");
+		Run(0.1f);
+		GameObject.Find("Player").transform.position = new Vector3(0, 0, 3);
+		Run(0.1f);
+		Assert.Equal(0, GameObject.Find("EventTarget").transform.position.y);
+
+		Load("Stage_19");
+		Run(0.1f);
+		Assert.Equal(3, Find<Animator>("Tutorial").GetInteger("tutorNo"));
+	}
+}

@@ -50,4 +50,14 @@ public class StageSelectGazeTests : StandInTest {
 		Assert.Equal(3, Data.nowStage);
 		Assert.Equal("Stage_3", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void Fire1DragTurnsTheRing() {
+		Load("Stage");
+		Run(0.1f);
+		Input.SetButton("Fire1", true);
+		Input.SetAxis("Mouse X", 2);
+		Run(0.5f);
+		Assert.Equal(29, Find<RectTransform>("Ring").rotation.eulerAngles.y, 0);
+	}
 }
