@@ -19,7 +19,7 @@ public static class Program {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) continue;
 			try { Command(words); }
-			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("? " + line); }
+			catch (Exception) { Console.WriteLine("? " + line); }
 		}
 	}
 

@@ -28,17 +28,12 @@ namespace UnityEngine {
 			return copy;
 		}
 
+		/// <summary>Destroys a GameObject, its scripts told by OnDestroy.</summary>
 		public static void Destroy(Object obj) {
-			GameObject go = obj as GameObject;
-			if (go != null) {
-				StandIn.Send(go, "OnDestroy");
-				go.MarkDestroyed();
-				go.transform.SetParent(null);
-			}
-			else if (obj is Component) {
-				obj.destroyed = true;
-				((Component)obj).go.components.Remove((Component)obj);
-			}
+			GameObject go = (GameObject)obj;
+			StandIn.Send(go, "OnDestroy");
+			go.MarkDestroyed();
+			go.transform.SetParent(null);
 		}
 
 		public static void DontDestroyOnLoad(Object target) {

@@ -32,7 +32,7 @@ namespace UnityEngine {
 	}
 
 	public class Rigidbody : Component {
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Vector3 position { get { return transform.position; } }
 
 		/// <summary>Moves the body unless the move would push it into a solid (non-trigger) collider.</summary>
 		public void MovePosition(Vector3 target) {
