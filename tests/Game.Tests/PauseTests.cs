@@ -62,8 +62,7 @@ public class PauseTests : StandInTest {
 		Run(0.3f);
 		Input.SetButton("Escape", true); Run(0.1f);
 		Input.SetButton("Escape", false); Run(0.1f);
-		Transform eye = Camera.main.transform;
-		eye.rotation = Quaternion.LookRotation(GameObject.Find(button).transform.position - eye.position);
+		Look(button);
 	}
 
 	// Job 10: Escape released pauses; gazing at ResumeBtn fills the ring and resumes.
@@ -89,8 +88,7 @@ public class PauseTests : StandInTest {
 		Run(0.1f);
 		Assert.Equal(0f, loading.fillAmount);
 		Assert.True(resumeDisable.enabled);
-		Transform eye = Camera.main.transform;
-		eye.rotation = Quaternion.LookRotation(GameObject.Find("ExitBtn").transform.position - eye.position);
+		Look("ExitBtn");
 		Input.SetButton("Fire1", true); Run(0.1f);
 		Input.SetButton("Fire1", false); Run(0.1f);
 		Assert.Contains("[level] Scene_Menu", output.ToString());

@@ -23,8 +23,7 @@ public class StageSelectTests : StandInTest {
 public class StageSelectGazeTests : StandInTest {
 	static Image Dim(string button) { return GameObject.Find(button).transform.FindChild("disableBg").GetComponent<Image>(); }
 	static void Gaze(string button) {
-		Transform eye = Camera.main.transform;
-		eye.rotation = Quaternion.LookRotation(GameObject.Find(button).transform.position - eye.position);
+		Look(button);
 		StandIn.Run(0.1f);
 	}
 

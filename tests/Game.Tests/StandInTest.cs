@@ -24,6 +24,11 @@ public abstract class StandInTest : IDisposable {
 	protected static void Load(string level) { Scenes.Load(level); }
 	protected static void Run(float seconds) { StandIn.Run(seconds); }
 	protected static void Click(string name, string method) { GameObject.Find(name).SendMessage(method); }
+	/// <summary>Turns the main camera to gaze at the named object, as the example's look does.</summary>
+	protected static void Look(string name) {
+		Transform eye = Camera.main.transform;
+		eye.rotation = Quaternion.LookRotation(GameObject.Find(name).transform.position - eye.position);
+	}
 	protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
 	protected static DataManager Data { get { return Singleton<DataManager>.Instance; } }
