@@ -28,7 +28,7 @@ public static class Program {
 	static void Command(string[] w) {
 		switch (w[0]) {
 			case "wait": StandIn.Run(Number(w[1])); break;
-			case "axis": Input.SetAxis(w[1], Number(w[2])); break;
+			case "axis": Input.SetAxis(string.Join(" ", w.Skip(1).Take(w.Length - 2)), Number(w[w.Length - 1])); break;
 			case "press": Input.SetButton(w[1], true); break;
 			case "release": Input.SetButton(w[1], false); break;
 			case "pad": Input.joystickNames = w.Skip(1).ToArray(); break;
