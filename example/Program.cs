@@ -4,7 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The host: loads the scene named on the command line ("Stage", the stage select, when none is),
+/// The host: loads the scene named on the command line ("Stage", the stage select, when none is;
+/// a second argument "touch" gives the stages the touch pause menu instead of the VR one),
 /// then runs frames and sets input from one command a line on standard input, until its end.
 /// </summary>
 public static class Program {
@@ -13,7 +14,7 @@ public static class Program {
 		// A stage started by name is entered as the stage select enters it.
 		int stage = Singleton<DataManager>.Instance.stageList.IndexOf(level);
 		if (stage > 0) Singleton<DataManager>.Instance.nowStage = stage;
-		Scenes.Load(level);
+		Scenes.Load(level, args.Length > 1 && args[1] == "touch");
 		string line;
 		while (!Scenes.menuReached && (line = Console.ReadLine()) != null) {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);

@@ -11,8 +11,11 @@ using UnityEngine.UI;
 /// </summary>
 public static class Scenes {
 	public static bool menuReached;
+	/// <summary>Gameplay scenes hold the touch pause menu (PauseFunc) instead of the VR one (PauseController).</summary>
+	public static bool touchPause;
 
-	public static void Load(string level) {
+	public static void Load(string level, bool touch = false) {
+		touchPause = touch;
 		StandIn.sceneLoader = Build;
 		StandIn.Load(level);
 	}
@@ -181,28 +184,31 @@ public static class Scenes {
 		Box(exit, 6, 2, 1, true);
 		exit.AddComponent<StageClearController>();
 
-		GameObject vrPause = Make("VRPause", 0, 5, -3);
-		PauseController pause = vrPause.AddComponent<PauseController>();
-		pause.camera = camera;
-		pause.pauseScreenObject = Make("VRPauseScreen", 0, 5, -3, vrPause);
-		Box(Make("ResumeBtn", -1, 5, -3, pause.pauseScreenObject), 0.8f, 0.5f, 0.1f, false);
-		Box(Make("ExitBtn", 1, 5, -3, pause.pauseScreenObject), 0.8f, 0.5f, 0.1f, false);
-		pause.cursorObject = UI<Image>("Cursor", pause.pauseScreenObject).gameObject;
-		pause.loadingObject = UI<Image>("Loading", pause.pauseScreenObject).gameObject;
-		pause.resumeDisableObject = UI<Image>("ResumeDisable", pause.pauseScreenObject).gameObject;
-		pause.exitDisableObject = UI<Image>("ExitDisable", pause.pauseScreenObject).gameObject;
-		pause.pauseScreenObject.SetActive(false);
-
-		// The touch pause screen: PauseFunc finds it by tag when it starts, so it starts active.
-		GameObject touchScreen = Make("PauseScreen", 0, 0, 0, canvas, typeof(RectTransform));
-		touchScreen.tag = "Pause";
-		PauseFunc touch = Make("TouchPause", 0, 0, 0, canvas, typeof(RectTransform)).AddComponent<PauseFunc>();
-		touch.cameraObject = camera;
-		touch.btn1 = UI<Image>("ResumeButton", touchScreen).gameObject;
-		touch.btn2 = UI<Image>("LightButton", touchScreen).gameObject;
-		Label("LightLabel", touch.btn2, "Light : 50%");
-		touch.btn3 = UI<Image>("LightControlButton", touchScreen).gameObject;
-		Label("LightControlLabel", touch.btn3, "Light Control : Direct");
+		if (!touchPause) {
+			GameObject vrPause = Make("VRPause", 0, 5, -3);
+			PauseController pause = vrPause.AddComponent<PauseController>();
+			pause.camera = camera;
+			pause.pauseScreenObject = Make("VRPauseScreen", 0, 5, -3, vrPause);
+			Box(Make("ResumeBtn", -1, 5, -3, pause.pauseScreenObject), 0.8f, 0.5f, 0.1f, false);
+			Box(Make("ExitBtn", 1, 5, -3, pause.pauseScreenObject), 0.8f, 0.5f, 0.1f, false);
+			pause.cursorObject = UI<Image>("Cursor", pause.pauseScreenObject).gameObject;
+			pause.loadingObject = UI<Image>("Loading", pause.pauseScreenObject).gameObject;
+			pause.resumeDisableObject = UI<Image>("ResumeDisable", pause.pauseScreenObject).gameObject;
+			pause.exitDisableObject = UI<Image>("ExitDisable", pause.pauseScreenObject).gameObject;
+			pause.pauseScreenObject.SetActive(false);
+		}
+		else {
+			// The touch pause screen: PauseFunc finds it by tag when it starts, so it starts active.
+			GameObject touchScreen = Make("PauseScreen", 0, 0, 0, canvas, typeof(RectTransform));
+			touchScreen.tag = "Pause";
+			PauseFunc touch = Make("TouchPause", 0, 0, 0, canvas, typeof(RectTransform)).AddComponent<PauseFunc>();
+			touch.cameraObject = camera;
+			touch.btn1 = UI<Image>("ResumeButton", touchScreen).gameObject;
+			touch.btn2 = UI<Image>("LightButton", touchScreen).gameObject;
+			Label("LightLabel", touch.btn2, "Light : 50%");
+			touch.btn3 = UI<Image>("LightControlButton", touchScreen).gameObject;
+			Label("LightControlLabel", touch.btn3, "Light Control : Direct");
+		}
 
 		Label("Clock", canvas, "").gameObject.AddComponent<Sec>();
 

@@ -9,7 +9,7 @@ public class PauseTests : StandInTest {
 	public void LightButtonsSetTheLampAndSave() {
 		Application.genuine = true;
 		Data.nowStage = 2;
-		Load("Stage_2");
+		Load("Stage_2", true);
 		Run(0.1f);
 		Click("TouchPause", "OnClickLightBtn");
 		Assert.Equal(1, Data.lightMax);
@@ -29,7 +29,7 @@ public class PauseTests : StandInTest {
 	[Fact]
 	public void TouchMenuPausesResumesAndLeaves() {
 		Data.nowStage = 2;
-		Load("Stage_2");
+		Load("Stage_2", true);
 		Run(0.1f);
 		StandIn.Broadcast("OnApplicationFocus", false);
 		Assert.True(Shown("PauseScreen") && Time.timeScale == 0);
@@ -58,8 +58,6 @@ public class PauseTests : StandInTest {
 		Data.nowStage = 2;
 		Load("Stage_2");
 		Run(0.1f);
-		Click("TouchPause", "OnClickResumeBtn");
-		Run(0.3f);
 		Input.SetButton("Escape", true); Run(0.1f);
 		Input.SetButton("Escape", false); Run(0.1f);
 		Look(button);

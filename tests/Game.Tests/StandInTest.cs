@@ -20,8 +20,8 @@ public abstract class StandInTest : IDisposable {
 		Console.SetOut(output);
 	}
 
-	/// <summary>Loads a level through the example's scene builder, as the program does.</summary>
-	protected static void Load(string level) { Scenes.Load(level); }
+	/// <summary>Loads a level through the example's scene builder, as the program does; touch gives it the touch pause menu.</summary>
+	protected static void Load(string level, bool touch = false) { Scenes.Load(level, touch); }
 	protected static void Run(float seconds) { StandIn.Run(seconds); }
 	protected static void Click(string name, string method) { GameObject.Find(name).SendMessage(method); }
 	/// <summary>Turns the main camera to gaze at the named object, as the example's look does.</summary>
