@@ -12,7 +12,7 @@ using UnityEngine.UI;
 public static class Scenes {
 	public static bool menuReached;
 	/// <summary>Gameplay scenes hold the touch pause menu (PauseFunc) instead of the VR one (PauseController).</summary>
-	public static bool touchPause;
+	static bool touchPause;
 
 	public static void Load(string level, bool touch = false) {
 		touchPause = touch;
