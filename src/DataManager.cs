@@ -317,8 +317,8 @@ public class DataManager : Singleton<DataManager> {
     }
 
     /// <summary>
-    /// Rebuilds only the first seven lines; later indices no longer exist after this call, so
-    /// reading them throws.
+    /// Rebuilds the story list in English or Korean, one line a stage as in Awake, so every stage
+    /// still finds its line after the switch.
     /// </summary>
     public void changeEnglish() {
         stageNameList = new ArrayList();
@@ -330,6 +330,27 @@ public class DataManager : Singleton<DataManager> {
             stageNameList.Add("I've even cut my medication for this.");
             stageNameList.Add("This place is filled with those things.");
             stageNameList.Add("Somebody must have dragged me in here.");
+            stageNameList.Add("At first I thought this place was a hospital.");
+            stageNameList.Add("Those things weren't there at first.");
+            stageNameList.Add("People started acting all weird.");
+            stageNameList.Add("I heard Room 105 had an abnormal patient.");
+            stageNameList.Add("Room 105 was where I was staying.");
+            stageNameList.Add("It seemed like a zombie.");
+            stageNameList.Add("I called my doctor for help.");
+            stageNameList.Add("I was all alone at Room 105.");
+            stageNameList.Add("The number of those things kept growing.");
+            stageNameList.Add("They were actually eating human flesh.");
+            stageNameList.Add("I called my doctor for help.");
+            stageNameList.Add("All the doctor did was to give me some pills\nwhich had \"R\" written on them.");
+            stageNameList.Add("When I take those pills, all of them go away.");
+            stageNameList.Add("All of a sudden, I came to a conclusion.");
+            stageNameList.Add("This is a lab.");
+            stageNameList.Add("This must be one of those zombie experiments\nthat I saw on the films and video games.");
+            stageNameList.Add("I thought those were all a conspiracy.");
+            stageNameList.Add("I cannot die here, not like this.");
+            stageNameList.Add("I think I found the exit.");
+            stageNameList.Add("Those things were already piled up outside the building.");
+            stageNameList.Add("I will survive.");
         }
         else {
             stageNameList.Add("공백");
@@ -339,6 +360,27 @@ public class DataManager : Singleton<DataManager> {
             stageNameList.Add("탈출을 위해 약을 끊었다");
             stageNameList.Add("여긴 그것들로 가득차 있다");
             stageNameList.Add("누군가 나를 여기로 끌고 왔다");
+            stageNameList.Add("처음엔 병원이라고 생각했다");
+            stageNameList.Add("처음부터 그것들이 있던건 아니었다");
+            stageNameList.Add("사람들이 이상한 행동을 보이기 시작했다");
+            stageNameList.Add("105호실에서 이상 환자가 나타났다고 들었다");
+            stageNameList.Add("105호실은 내가 있던 병실이다");
+            stageNameList.Add("그것은 마치 좀비와 같았다");
+            stageNameList.Add("의사에게 도움을 요청했다");
+            stageNameList.Add("105호실에는 나 혼자 남았다");
+            stageNameList.Add("다른 병실에도 그것들은 계속 늘어났다");
+            stageNameList.Add("그것들이 사람을 먹고있었다");
+            stageNameList.Add("의사에게 도움을 요청했다");
+            stageNameList.Add("R 이라고 적힌 약을 줄 뿐이었다");
+            stageNameList.Add("약을 먹으면 그것들이 보이지 않는다");
+            stageNameList.Add("문득 결론에 도달했다");
+            stageNameList.Add("여긴 실험실이다");
+            stageNameList.Add("영화나 게임에서 말하는 좀비 실험이다");
+            stageNameList.Add("단순히 음모론이라고 생각했다");
+            stageNameList.Add("이런데서 이런 이유로 죽을 순 없다");
+            stageNameList.Add("출구가 보이는 듯 하다");
+            stageNameList.Add("이미 밖은 그것들로 가득 차있었다");
+            stageNameList.Add("이제 그것들과의 전쟁이다");
         }
     }
 

@@ -30,11 +30,14 @@ public class DataManagerTests : StandInTest {
 	}
 
 	[Fact]
-	public void ChangeEnglishSwapsInTheShortList() {
+	public void ChangeEnglishSwapsInALineForEveryStage() {
 		Data.englishIs = true;
 		Data.changeEnglish();
-		Assert.Equal(7, Data.stageNameList.Count);
+		Assert.Equal(28, Data.stageNameList.Count);
 		Assert.Equal("I saw them eating other people.", Data.stageNameList[3]);
+		Data.nowStage = 27;
+		Load("Stage_37");
+		Assert.Equal("I will survive.", Find<UnityEngine.UI.Text>("Comment").text);
 		Data.englishIs = false;
 		Data.changeEnglish();
 		Assert.Equal("누군가 나를 여기로 끌고 왔다", Data.stageNameList[6]);
