@@ -39,6 +39,7 @@ public class PauseController : MonoBehaviour {
 
     private bool pauseScreenOn;
     private float delayTime;
+    private string gazeBtnName;
    
 	
 	// Update is called once per frame
@@ -53,7 +54,7 @@ public class PauseController : MonoBehaviour {
                 pauseScreenOn = true;
 
                 // Stopping timeScale freezes scaled time, so the fill below counts with
-                // fixedDeltaTime, which is not scaled.
+                // unscaledDeltaTime, the frame's real length.
                 UnityEngine.Time.timeScale = 0;
                 delayTime = 0.0f;
             }
@@ -80,6 +81,11 @@ public class PauseController : MonoBehaviour {
             
             if (Physics.Raycast(pauseLaser, out hitObject)) {
 
+                // A gaze that moves from one button to another starts the fill anew.
+                if (hitObject.collider.name != gazeBtnName) {
+                    initCursorLoading();
+                    gazeBtnName = hitObject.collider.name;
+                }
                 if (hitObject.collider.name == "ResumeBtn") {
                     // Fill is delay/2, so it reaches 1.0 after 2 seconds of gaze; for example, 1 s
                     // gives 0.5.
@@ -90,7 +96,7 @@ public class PauseController : MonoBehaviour {
                         resumeDisableImage.enabled = false;
                     }
 
-                    delayTime += Time.fixedDeltaTime;
+                    delayTime += Time.unscaledDeltaTime;
                     if (Input.GetButtonUp("Fire1")) {
                         delayTime = 2.0f;
                     }
@@ -114,13 +120,14 @@ public class PauseController : MonoBehaviour {
                         exitDisableImage.enabled = false;
                     }
 
-                    delayTime += Time.fixedDeltaTime;
+                    delayTime += Time.unscaledDeltaTime;
                     if (Input.GetButtonUp("Fire1")) {
                         delayTime = 2.0f;
                     }
                     if (delayTime > 2.0f ) {
                         loadingImage.fillAmount = 1;
-                        // Loads the menu while timeScale is still 0; nothing here restores it.
+                        // Time runs again in the menu, as when resuming.
+                        UnityEngine.Time.timeScale = 1;
                         Application.LoadLevel("Scene_Menu");
                     }
 

@@ -72,7 +72,7 @@ public class PauseTests : StandInTest {
 		Run(1);
 		Assert.InRange(Find<Image>("Loading").fillAmount, 0.4f, 0.7f);
 		Assert.False(Find<Image>("ResumeDisable").enabled);
-		Run(1);
+		Run(1.05f);
 		Assert.False(Shown("VRPauseScreen"));
 		Assert.Equal(1f, Time.timeScale);
 	}
@@ -90,5 +90,6 @@ public class PauseTests : StandInTest {
 		Input.SetButton("Fire1", true); Run(0.1f);
 		Input.SetButton("Fire1", false); Run(0.1f);
 		Assert.Contains("[level] Scene_Menu", output.ToString());
+		Assert.Equal(1f, Time.timeScale);
 	}
 }
