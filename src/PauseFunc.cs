@@ -95,6 +95,8 @@ public class PauseFunc : MonoBehaviour {
 	public void OnClickPauseBtn() 
 	{
 		pauseScreen.SetActive(true);
+		// A pending resume is called off, so time does not start again behind the pause screen.
+		resumeBtnClick = false;
 		// Freezing timeScale stops PlayerMove, which skips its input while timeScale is zero.
 		Time.timeScale = 0.0f;
 	}
