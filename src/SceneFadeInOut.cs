@@ -167,7 +167,7 @@ public class SceneFadeInOut : MonoBehaviour {
 			HeartBitClear();
 
 			// The pulse alternates: it fades toward clear until alpha is at most 0.05, then fades
-			// toward red until alpha reaches 0.23, holds there for 0.5 seconds, and repeats.
+			// toward red until alpha reaches 0.23, holds there for heartBitDelayTime, and repeats.
 			if(fader.color.a <= 0.05f)
 			{
 				heartBitUp = false;
@@ -178,7 +178,7 @@ public class SceneFadeInOut : MonoBehaviour {
 			if(fader.color.a >= 0.23f)
 			{
 				heartBitTimer += Time.deltaTime;
-				if(heartBitTimer > 0.5f)
+				if(heartBitTimer > heartBitDelayTime)
 				{
 					heartBitUp = true;
 					heartBitTimer = 0;
@@ -364,7 +364,7 @@ public class SceneFadeInOut : MonoBehaviour {
 		if(fader.color.a >= 0.95f)
 		{
 			// ... reload the level.
-			Singleton<DataManager>.Instance.GameFail(Singleton<DataManager>.Instance.nowStage, playTime, player.transform.position.x,player.transform.position.z);
+			Singleton<DataManager>.Instance.GameFail(Singleton<DataManager>.Instance.nowStage, Time.time - playTime, player.transform.position.x,player.transform.position.z);
 			// On failure the current stage reloads from stageList.
 			Application.LoadLevel((string)Singleton<DataManager>.Instance.stageList[Singleton<DataManager>.Instance.nowStage]);
 		}
