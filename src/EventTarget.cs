@@ -49,6 +49,7 @@ public class EventTarget : MonoBehaviour {
 	{
 		if(hitPosition.transform.position != beforeHitPosition)
 		{
+			beforeHitPosition = hitPosition.transform.position;
 			isMoveState = true;
 		}
 	}
