@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 public class DataManagerTests : StandInTest {
-	// Job 1: the story list follows the system language; index 0 is filler and one line a stage up to 27.
+	// The story list follows the system language; index 0 is filler and one line a stage up to 27.
 	[Theory]
 	[InlineData("ko-KR", "오늘 밤 이곳에서 탈출한다")]
 	[InlineData("ja-JP", "今夜、ここから脱出する。")]
@@ -43,7 +43,7 @@ public class DataManagerTests : StandInTest {
 		Assert.Equal("누군가 나를 여기로 끌고 왔다", Data.stageNameList[6]);
 	}
 
-	// Job 2: progress is written as JSON and read back; the demo never writes.
+	// Progress is written as JSON and read back; the demo never writes.
 	[Fact]
 	public void SaveThenLoadGivesBackTheProgress() {
 		Application.genuine = true;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 public class DeathAndClearTests : StandInTest {
-	// Job 8: walking into the enemy ends the player's life; red fade, then the same stage again.
+	// Walking into the enemy ends the player's life; red fade, then the same stage again.
 	[Fact]
 	public void EnemyKillsThePlayerAndTheStageLoadsAgain() {
 		Data.nowStage = 3;
@@ -25,7 +25,7 @@ public class DeathAndClearTests : StandInTest {
 }
 
 public class HeartbeatAndClearTests : StandInTest {
-	// Job 7: the nearest enemy within 11 pulses the screen; the band sets the heartbeat's volume and pace.
+	// The nearest enemy within 11 pulses the screen; the band sets the heartbeat's volume and pace.
 	[Fact]
 	public void HeartbeatFollowsTheNearestEnemysDistance() {
 		Data.nowStage = 2;
@@ -46,7 +46,7 @@ public class HeartbeatAndClearTests : StandInTest {
 		}
 	}
 
-	// Job 9: in the exit trigger the screen fades white, then black, and the next stage loads.
+	// In the exit trigger the screen fades white, then black, and the next stage loads.
 	[Fact]
 	public void ExitFadesWhiteThenBlackAndLoadsTheNextStage() {
 		Application.genuine = true;

@@ -15,7 +15,7 @@ public class DoorAndLampTests : StandInTest {
 
 	int Count(string text) { return Regex.Matches(output.ToString(), Regex.Escape(text)).Count; }
 
-	// Job 6: TouchDoor toggles; the key unlocks its door and drops; the door opens within 4 and closes beyond.
+	// TouchDoor toggles; the key unlocks its door and drops; the door opens within 4 and closes beyond.
 	[Fact]
 	public void KeyUnlocksTheDoorWhichOpensNearAndClosesAway() {
 		Enter();
@@ -56,7 +56,7 @@ public class DoorAndLampTests : StandInTest {
 		Assert.Equal(2, Count("[sound] door-locked"));
 	}
 
-	// Job 17: lamps flicker at random strengths; the event lamp goes out onTime after its trigger is passed.
+	// Lamps flicker at random strengths; the event lamp goes out onTime after its trigger is passed.
 	[Fact]
 	public void LampsFlickerAndTheEventLampGoesOut() {
 		Enter();

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 public class PauseTests : StandInTest {
-	// Job 11: the Light buttons reach the label, the player's lamp and the save.
+	// The Light buttons reach the label, the player's lamp and the save.
 	[Fact]
 	public void LightButtonsSetTheLampAndSave() {
 		Application.genuine = true;
@@ -24,7 +24,7 @@ public class PauseTests : StandInTest {
 
 	static bool Shown(string name) { return GameObject.Find(name) != null; }
 
-	// Job 11: pause and resume (time back 0.2 s later), the back key toggles, a focus change pauses,
+	// Pause and resume (time back 0.2 s later), the back key toggles, a focus change pauses,
 	// Restart loads the stage again and Stage the stage select.
 	[Fact]
 	public void TouchMenuPausesResumesAndLeaves() {
@@ -63,7 +63,7 @@ public class PauseTests : StandInTest {
 		Look(button);
 	}
 
-	// Job 10: Escape released pauses; gazing at ResumeBtn fills the ring and resumes.
+	// Escape released pauses; gazing at ResumeBtn fills the ring and resumes.
 	[Fact]
 	public void GazeAtResumeFillsTheRingAndResumes() {
 		PauseAndGaze("ResumeBtn");

@@ -17,7 +17,7 @@ public class PlayerTests : StandInTest {
 		Input.SetButton("Fire1", true); Run(0.05f);
 	}
 
-	// Job 4: the intro walk, then Fire1 walks toward the wall ahead, a double press runs; the body,
+	// The intro walk, then Fire1 walks toward the wall ahead, a double press runs; the body,
 	// lamp and footprints follow.
 	[Fact]
 	public void IntroWalkThenFire1WalksAndADoublePressRuns() {
@@ -69,7 +69,7 @@ public class PlayerTests : StandInTest {
 		Assert.InRange(player.position.z, 4.9f, 5.05f);
 	}
 
-	// Job 5: a named pad sets gamePadIs, and the pad hint shows for 6 s the first time in a run.
+	// A named pad sets gamePadIs, and the pad hint shows for 6 s the first time in a run.
 	[Fact]
 	public void PadHintShowsOnceForSixSeconds() {
 		Input.joystickNames = new[] { "", "Gamepad" };
@@ -88,7 +88,7 @@ public class PlayerTests : StandInTest {
 		Assert.False(Data.gamePadIs);
 	}
 
-	// Job 12: Fire3 recenters; Escape pressed briefly returns to the launcher, held opens the global menu.
+	// Fire3 recenters; Escape pressed briefly returns to the launcher, held opens the global menu.
 	[Fact]
 	public void SystemKeysRecenterAndLeave() {
 		Enter(2, "Stage_2");
@@ -105,7 +105,7 @@ public class PlayerTests : StandInTest {
 		Assert.Single(Regex.Matches(output.ToString(), "ReturnToLauncher"));
 	}
 
-	// Job 20: the listener's rotation is reset every fixed step, whatever the player faces.
+	// The listener's rotation is reset every fixed step, whatever the player faces.
 	[Fact]
 	public void SoundListenerStaysUnrotated() {
 		Enter(2, "Stage_2");

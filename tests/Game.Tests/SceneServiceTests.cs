@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 public class SceneServiceTests : StandInTest {
-	// Job 18: the clock shows the elapsed time as "m : s".
+	// The clock shows the elapsed time as "m : s".
 	[Fact]
 	public void ClockShowsMinutesAndSeconds() {
 		Data.nowStage = 2;
@@ -12,7 +12,7 @@ public class SceneServiceTests : StandInTest {
 		Assert.Equal("1 : 15", Find<Text>("Clock").text);
 	}
 
-	// Job 19: the footprints' renderers take their sorting layer and order.
+	// The footprints' renderers take their sorting layer and order.
 	[Fact]
 	public void SortingLayerReachesTheRenderers() {
 		Data.nowStage = 2;
@@ -22,7 +22,7 @@ public class SceneServiceTests : StandInTest {
 		Assert.Equal(1, print.sortingOrder);
 	}
 
-	// Job 21: one DataManager, found in the scene or created, kept across level loads.
+	// One DataManager, found in the scene or created, kept across level loads.
 	[Fact]
 	public void SingletonIsFoundOrCreatedAndKept() {
 		DataManager placed = new GameObject("Data").AddComponent<DataManager>();

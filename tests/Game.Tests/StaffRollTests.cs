@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 public class StaffRollTests : StandInTest {
-	// Job 14: credits scroll at 47/s up to 2000 while the music fades in; at 61 s the image and music
+	// Credits scroll at 47/s up to 2000 while the music fades in; at 61 s the image and music
 	// fade; at 65 s Stage_37 loads after stage 27.
 	[Fact]
 	public void CreditsScrollFadeAndLeadToTheLastStage() {
@@ -38,7 +38,7 @@ public class StaffRollTests : StandInTest {
 }
 
 public class LastStageTests : StandInTest {
-	// Job 15: the TV turns on, three news lines fade in and out, and at 21 s the stage clears.
+	// The TV turns on, three news lines fade in and out, and at 21 s the stage clears.
 	[Fact]
 	public void NewsPlaysAndTheStageClears() {
 		Data.nowStage = 27;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 public class StageEventTests : StandInTest {
-	// Job 16: the event target walks to its hitPosition at 3 a second, leaving fading footprints and steps.
+	// The event target walks to its hitPosition at 3 a second, leaving fading footprints and steps.
 	[Fact]
 	public void EventTargetWalksToItsHitPositionLeavingFootprints() {
 		Load("Stage_12");
@@ -21,7 +21,7 @@ public class StageEventTests : StandInTest {
 }
 
 public class StageTriggerTests : StandInTest {
-	// Job 16: entering stage 1's trigger flickers the lamp and resets progress to stage 1; stage 12's
+	// Entering stage 1's trigger flickers the lamp and resets progress to stage 1; stage 12's
 	// trigger drops the event target to the ground; stage 19 shows tutorial step 3.
 	[Fact]
 	public void StageEventsFlickerDropAndTeach() {

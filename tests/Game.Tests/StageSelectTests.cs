@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 public class StageSelectTests : StandInTest {
-	// Job 2: the saved progress is loaded when the game starts.
+	// The saved progress is loaded when the game starts.
 	[Fact]
 	public void SavedProgressLabelsTheRingAndTurnsTheLastStageToTheFront() {
 		Application.genuine = true;
@@ -27,7 +27,7 @@ public class StageSelectGazeTests : StandInTest {
 		StandIn.Run(0.1f);
 	}
 
-	// Job 13: the gaze picks a cleared stage and Fire1 starts it; an uncleared one is not picked.
+	// The gaze picks a cleared stage and Fire1 starts it; an uncleared one is not picked.
 	[Fact]
 	public void GazeSelectsAClearedStageAndFire1StartsIt() {
 		Application.genuine = true;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 public class StageStartTests : StandInTest {
-	// Job 3: black for about 2 s, then the fade-in; the title and story line come and go; progress saved.
+	// Black for about 2 s, then the fade-in; the title and story line come and go; progress saved.
 	[Fact]
 	public void StageFadesInShowsItsTitleAndSaves() {
 		Application.genuine = true;
