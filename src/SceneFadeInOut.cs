@@ -66,7 +66,7 @@ public class SceneFadeInOut : MonoBehaviour {
 
 		// nowStage indexes stageNameList directly, so the list must have an entry for every stage
 		// number in use.
-		stageCommentText.text = string.Empty+Singleton<DataManager>.Instance.stageNameList[Singleton<DataManager>.Instance.nowStage]+string.Empty;		
+		stageCommentText.text = "" + Singleton<DataManager>.Instance.stageNameList[Singleton<DataManager>.Instance.nowStage];		
 
 		timer = 0;
 		playTime = Time.time;

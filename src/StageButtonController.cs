@@ -39,7 +39,7 @@ public class StageButtonController : MonoBehaviour {
 			button.GetComponent<RectTransform>().localScale = new Vector3(0.008f,0.008f,0.008f);
 			button.GetComponent<RectTransform>().RotateAround(centerObject.transform.position, new Vector3(0, 1, 0), onceRotateAngle*i);
 
-			button.name = string.Empty+(i+1);
+			button.name = "" + (i+1);
 
 			// Only the button for the stage last played loses its dim background, and only when
 			// that stage has been cleared.
@@ -59,7 +59,7 @@ public class StageButtonController : MonoBehaviour {
 			text.GetComponent<RectTransform>().localPosition = new Vector3(0,0,2);
 			text.GetComponent<RectTransform>().localScale = new Vector3(0.0016f,0.0016f,0.0016f);
 			text.GetComponent<RectTransform>().RotateAround(centerObject.transform.position, new Vector3(0, 1, 0), onceRotateAngle*i);
-			text.GetComponent<Text>().text = string.Empty+(i+1);
+			text.GetComponent<Text>().text = "" + (i+1);
 		}
 		// Turns the ring so the stage last played faces front, where stage n sits at 13.33 * (n-1)
 		// degrees.
