@@ -136,7 +136,7 @@ public class GameController : MonoBehaviour {
         else {
 
             // For about 4 s after start no heartbeat is shown and the pad hint is not checked.
-            if (sceneStartingDelay > 4f) {
+            if (sceneStartingDelay > startDelayTime) {
 
                 // firstPadOnIs lives on the persistent DataManager, so the hint shows once per
                 // session, not once per scene.

@@ -372,20 +372,20 @@ public class PlayerMove : MonoBehaviour {
 		{
 			if( Input.GetTouch(0).phase == TouchPhase.Began ){
 			
-			Ray newRay = Camera.main.ScreenPointToRay((Vector3)Input.touches[0].position);
+			Ray newRay = Camera.main.ScreenPointToRay(Input.touches[0].position);
 			RaycastHit hit;
 			
-				if(Physics.Raycast(newRay, out hit,100,floorMask))
+				if(Physics.Raycast(newRay, out hit,camRayLength,floorMask))
 				{
 					dragBeforePosition = hit.point;
 				}
 			}
 			
 			if( Input.GetTouch(0).phase == TouchPhase.Moved && !isDrag ){
-				Ray newRay = Camera.main.ScreenPointToRay((Vector3)Input.touches[0].position);
+				Ray newRay = Camera.main.ScreenPointToRay(Input.touches[0].position);
 				RaycastHit hit;
 			
-				if(Physics.Raycast(newRay, out hit,100,floorMask))
+				if(Physics.Raycast(newRay, out hit,camRayLength,floorMask))
 				{
 					float distance = Vector3.Distance(dragBeforePosition,hit.point);
 					
@@ -411,10 +411,10 @@ public class PlayerMove : MonoBehaviour {
 			
 			if( Input.GetTouch(0).phase == TouchPhase.Ended ){
 				if( !isDrag ){
-						Ray newRay = Camera.main.ScreenPointToRay((Vector3)Input.touches[0].position);
+						Ray newRay = Camera.main.ScreenPointToRay(Input.touches[0].position);
 						RaycastHit hit;
 			
-						if(Physics.Raycast(newRay, out hit,100,floorMask))
+						if(Physics.Raycast(newRay, out hit,camRayLength,floorMask))
 						{
 							touchPosition = hit.point;
 						}
