@@ -66,8 +66,6 @@ public class DoorOpenClose : MonoBehaviour {
 		while(true){
 			float playerDistance = Vector3.Distance(player.transform.position, this.transform.position);
 			if ( ! key ) {
-                Vector3 direction = (player.transform.position - this.transform.position);
-
                 // Opens within 4 units and closes beyond; with the 0.1 s poll, the door can flap
                 // at the boundary.
                 if (playerDistance < 4.0f){
@@ -76,9 +74,7 @@ public class DoorOpenClose : MonoBehaviour {
                         doorOpenIs = true;
                         anim.SetBool("IsOpen",true);
 
-                        bool beforeDoorOpenIs = false;
-
-                        beforeDoorOpenIs = blockMove.enabled;
+                        bool beforeDoorOpenIs = blockMove.enabled;
                         blockMove.enabled = false;
 
 
@@ -94,9 +90,7 @@ public class DoorOpenClose : MonoBehaviour {
                         doorOpenIs = false;
                         anim.SetBool("IsOpen", false);
 
-                        bool beforeDoorOpenIs = true;
-
-                        beforeDoorOpenIs = blockMove.enabled;
+                        bool beforeDoorOpenIs = blockMove.enabled;
                         blockMove.enabled = true;
 
                         if (!beforeDoorOpenIs && blockMove.enabled) {
@@ -106,8 +100,6 @@ public class DoorOpenClose : MonoBehaviour {
                 }
 			}
 			else { // key == true
-				Vector3 direction = (player.transform.position - this.transform.position);
-
 				// The locked sound plays once per approach; keySoundIs resets only after the
 				// player moves beyond 3.5 units.
 				if ( playerDistance < 3.5f){

@@ -74,9 +74,6 @@ public class PauseController : MonoBehaviour {
         if (pauseScreenOn) {
             RaycastHit hitObject;
 
-            var centerVec = camera.transform.rotation;
-            Vector3 pos = centerVec * camera.transform.forward;
-
             Ray pauseLaser = new Ray(camera.transform.position, camera.transform.forward);
             
             if (Physics.Raycast(pauseLaser, out hitObject)) {
