@@ -63,7 +63,7 @@ public class StageButtonController : MonoBehaviour {
 		}
 		// Turns the ring so the stage last played faces front, where stage n sits at 13.33 * (n-1)
 		// degrees.
-		this.gameObject.GetComponent<RectTransform>().Rotate(new Vector3(0,(-13.33f)*(Singleton<DataManager>.Instance.beforeStage-1) , 0));
+		this.gameObject.GetComponent<RectTransform>().Rotate(new Vector3(0,-onceRotateAngle*(Singleton<DataManager>.Instance.beforeStage-1) , 0));
 
 		StartCoroutine (gamePadDetect ());
 	}
