@@ -139,24 +139,24 @@ public class SceneFadeInOut : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called every frame while something is near. distance 1 to 3 sets the pulse speed; any other
-	/// value keeps the previous speed.
+	/// Called every frame while something is near. The level, 1 to 3, sets the pulse speed; any
+	/// other value keeps the previous speed.
 	/// </summary>
-	public void HeartBit(int distance)
+	public void HeartBit(int level)
 	{
 		fader.enabled = true;
 
-		if(distance == 1)
+		if(level == 1)
 		{
 			heartBitSpeed = 0.5f;
 			heartBitDelayTime = 0.5f;
 		}
-		else if(distance == 2)
+		else if(level == 2)
 		{
 			heartBitSpeed = 1;
 			heartBitDelayTime = 0.1f;
 		}
-		else if(distance == 3)
+		else if(level == 3)
 		{
 			heartBitSpeed = 1.5f;
 			heartBitDelayTime = 0.05f;
