@@ -49,8 +49,8 @@ public class DataManager : Singleton<DataManager> {
     public int clearStage = 1;              // Now Max Clear Stage Number
 
 
-    public int lightMax;           // Highest Score
-    public int lightControl;       // Last Selected Button Numver
+    public int lightMax;           // Lamp strength: 0 is 50%, 1 is 100%
+    public int lightControl;       // Steering: 0 is Direct, 1 is Reverse
 
     public bool gamePadIs;
     public bool firstPadOnIs;
